@@ -2,12 +2,13 @@ using Xunit;
 
 namespace Police_Scanner_7.Tests
 {
-    // The scanner panel's code lookup, its menu, and the feedback mail
+    // The scanner panel's code lookup, its menu, and the feedback mail; each starts once the start's load is done
     public class PanelTests : PhoneTests
     {
         public PanelTests()
         {
             Launch(true);
+            UntilLoaded("763");
         }
 
         [Fact]
@@ -17,8 +18,9 @@ namespace Police_Scanner_7.Tests
             Assert.Equal("10-8\nIn service/available for assignment.\n10-4\nMessage received, understood\n", Text("textBlock1"));
 
             // an unknown code leaves the looked up ones as they are
+            Output.GetStringBuilder().Clear();
             Do("type textBox1 10-99x", "tap button2");
-            Assert.StartsWith("Entered code is not in this database!!!", Output.ToString().Split("[message box] \n")[1]);
+            Assert.StartsWith("[message box] \nEntered code is not in this database!!!", Output.ToString());
             Assert.StartsWith("10-8\n", Text("textBlock1"));
 
             Output.GetStringBuilder().Clear();

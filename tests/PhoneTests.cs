@@ -38,6 +38,9 @@ namespace Police_Scanner_7.Tests
             }
             WebRequest.DefaultWebProxy = new WebProxy(api ? Api.Urls.First() : ClosedPort());
             Phone = new Phone(Output);
+
+            // the start's favorites are loaded, so no work of this page touches the storage of the next test
+            Until(() => Find<ListBox>("listBoxF").ItemsSource != null);
         }
 
         private static string ClosedPort()
@@ -65,7 +68,7 @@ namespace Police_Scanner_7.Tests
             {
                 Phone.Frame.Dispatcher.RunNext(TimeSpan.FromMilliseconds(20));
             }
-            Assert.True(condition());
+            Assert.True(condition(), Output.ToString());
         }
 
         protected void UntilLoaded(string feedId)
