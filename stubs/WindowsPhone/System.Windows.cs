@@ -25,8 +25,7 @@ namespace System.Windows
         // Creates the elements of the embedded .xaml that the uri ("/Assembly;component/Page.xaml") names into component
         public static void LoadComponent(object component, Uri resourceLocator)
         {
-            string path = resourceLocator.OriginalString;
-            Xaml.Load(component, Xaml.Read(component.GetType().Assembly, path.Substring(path.IndexOf(";component/") + 11)));
+            Xaml.Load(component, Xaml.Read(component.GetType().Assembly, resourceLocator.OriginalString.Split(";component/")[1]));
         }
     }
 
@@ -136,8 +135,7 @@ namespace System.Windows.Navigation
 
         public bool Navigate(Uri source)
         {
-            frame.Navigate(source);
-            return true;
+            return frame.Navigate(source);
         }
     }
 }

@@ -57,7 +57,11 @@ namespace System.Windows
                 {
                     // A property element: its elements are added to the property's list, or become its value
                     PropertyInfo property = type.GetProperty(child.Name.LocalName.Substring(dot + 1));
-                    foreach (var item in property == null ? Enumerable.Empty<object>() : child.Elements().Select(e => Create(e, component)).Where(o => o != null))
+                    if (property == null)
+                    {
+                        continue;
+                    }
+                    foreach (var item in child.Elements().Select(e => Create(e, component)).Where(o => o != null))
                     {
                         var list = property.GetValue(target) as IList;
                         if (list != null)
