@@ -1,7 +1,7 @@
 // The phone: a console stand-in for the Windows Phone 7.1 handset that runs Police Scanner 7. It launches App,
 // navigates its frame to the manifest's start page with the app's folder as current directory, runs the UI
 // thread's queued work and prints the page; it takes typed commands, one a line, from the keyboard or a pipe:
-//   tap NAME                a button or hyperlink by x:Name, or an app bar button or menu item by its text
+//   tap NAME                a shown button or hyperlink by x:Name, or an app bar button or menu item by its text
 //   select LISTBOX ITEM     type TEXTBOX TEXT     back     quit (end of input quits too)
 using System;
 using System.IO;
