@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.IsolatedStorage;
@@ -15,7 +16,7 @@ namespace Police_Scanner_7.Tests
     {
         public FeedTests()
         {
-            Launch(true);
+            Launch(Api);
             UntilLoaded("763");
         }
 
@@ -29,7 +30,7 @@ namespace Police_Scanner_7.Tests
             Until(() => Items("listBoxF").Count == 1);
 
             // the app starts again
-            Phone = new PhoneHost.Phone(Output);
+            Start();
             UntilLoaded("2001");
             Until(() => Items("listBoxF").Contains("Toronto Police Service"));
             Assert.Equal("640 listeners", Text("listenerstxt"));
@@ -72,6 +73,21 @@ namespace Police_Scanner_7.Tests
             Assert.True(Shown("button3"));
             Assert.Equal(.30, Find<Button>("button3").Opacity);
             AssertCentred(Find<Map>("map1"), 39.76, -89.66);
+
+            // the feed's coordinates are written with a dot, whatever the phone's region
+            InCommaRegion(() =>
+            {
+                Do("select listBox4 Cook County Sheriff and Chicago Police");
+                UntilLoaded("763");
+                AssertCentred(Find<Map>("map1"), 41.84, -87.82);
+            });
+
+            // with the network lost, a picked feed says so and the loaded one stays
+            Reach(null);
+            Do("select listBox4 Springfield Police and Fire");
+            Until(() => Output.ToString().Contains("You are not able to reach the streaming feed"));
+            Phone.Settle(TimeSpan.FromSeconds(0.5));
+            Assert.Equal("763", Text("feedidtxt"));
         }
 
         [Fact]
@@ -84,6 +100,14 @@ namespace Police_Scanner_7.Tests
             Do("select listBoxTopTen Sydney Police");
             UntilLoaded("3001");
             Assert.Equal("Sydney Police", Text("descrtxt"));
+
+            // the app starts again with no network: no top ten is listed
+            Reach(null);
+            Start();
+            Do("tap hyperlinkButton3");
+            Until(() => Text("descrtxt") == "No Network");
+            Phone.Settle(TimeSpan.FromSeconds(0.5));
+            Assert.Empty(Items("listBoxTopTen"));
         }
 
         [Fact]
@@ -109,8 +133,10 @@ namespace Police_Scanner_7.Tests
             Assert.Equal(1, Find<Button>("button3").Opacity);
         }
 
-        private static string[] SavedFavorites()
+        private string[] SavedFavorites()
         {
+            // the app's own reload of its favorites is done, so the file is free
+            Phone.Settle(TimeSpan.FromSeconds(0.5));
             using (var file = IsolatedStorageFile.GetUserStoreForApplication().OpenFile("Favorites.xml", FileMode.Open))
             {
                 return XElement.Load(file).Descendants("feed").Where(f => (string)f.Attribute("status") == "1").Select(f => (string)f.Attribute("id")).ToArray();
@@ -138,6 +164,10 @@ namespace Police_Scanner_7.Tests
             AssertCentred(Find<Map>("map1"), 41.84, -87.82);
             Do("back");
             Assert.IsType<PanoramaPage1>(Phone.Page);
+
+            // again with the phone's region writing numbers with a decimal comma
+            InCommaRegion(() => Do("tap full screen map"));
+            AssertCentred(Find<Map>("map1"), 41.84, -87.82);
         }
     }
 }

@@ -3,20 +3,22 @@ using Xunit;
 
 namespace Police_Scanner_7.Tests
 {
-    // The app with no API reachable: no feed ever loads
+    // The app started with no API reachable; each test starts once the start's load has failed
     public class NoNetworkTests : PhoneTests
     {
         public NoNetworkTests()
         {
-            Launch(false);
+            Launch(null);
+            Until(() => Output.ToString().Contains("You are not able to reach the streaming feed"));
         }
 
         [Fact]
         public void Start_shows_the_network_message_and_lists_the_countries()
         {
-            Until(() => Output.ToString().Contains("You are not able to reach the streaming feed"));
+            Assert.Contains("You are not able to reach the streaming feed", Output.ToString());
             Assert.Equal(new object[] { "United States", "Canada", "Australia" }, Items("listBox1"));
             Assert.Equal("feed id:", Text("feedidtxt"));
+            PickedFeedLoadsOnceTheApiAnswers();
         }
 
         [Fact]
@@ -42,6 +44,7 @@ namespace Police_Scanner_7.Tests
             Do("tap hyperlinkButton3");
             Until(() => Text("descrtxt") == "No Network");
             Assert.Empty(Items("listBoxTopTen"));
+            PickedFeedLoadsOnceTheApiAnswers();
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Police_Scanner_7.Tests
     {
         public PanelTests()
         {
-            Launch(true);
+            Launch(Api);
             UntilLoaded("763");
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
@@ -8,6 +9,9 @@ using System.Net.Sockets;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Phone.Controls.Maps;
 using PhoneHost;
 using RadioReference;
@@ -22,25 +26,51 @@ namespace Police_Scanner_7.Tests
     // run until what a test waits for has shown; the API replacement answers on a free loopback port
     public abstract class PhoneTests
     {
-        private static readonly WebApplication Api = RadioReferenceApi.Start("http://127.0.0.1:0");
+        protected static readonly WebApplication Api = RadioReferenceApi.Start("http://127.0.0.1:0");
+
+        // A server that answers every request with a text that is not XML
+        protected static readonly WebApplication NotXml = StartNotXml();
 
         protected readonly StringWriter Output = new StringWriter();
 
         protected Phone Phone;
 
-        // Launches the app with its isolated storage cleared, the API reachable through the proxy or not
-        protected void Launch(bool api)
+        // Launches the app with its isolated storage cleared, the server reachable through the proxy, or none
+        protected void Launch(WebApplication server)
         {
             var store = IsolatedStorageFile.GetUserStoreForApplication();
             foreach (var name in store.GetFileNames())
             {
                 store.DeleteFile(name);
             }
-            WebRequest.DefaultWebProxy = new WebProxy(api ? Api.Urls.First() : ClosedPort());
+            Reach(server);
+            Start();
+        }
+
+        // Starts the app on the phone, once the app that ran before has done its work
+        protected void Start()
+        {
+            Phone?.Settle(TimeSpan.FromSeconds(0.5));
             Phone = new Phone(Output);
 
             // the start's favorites are loaded, so no work of this page touches the storage of the next test
             Until(() => Find<ListBox>("listBoxF").ItemsSource != null);
+        }
+
+        // Points the app's requests at the server through the proxy, or at a closed port
+        protected static void Reach(WebApplication server)
+        {
+            WebRequest.DefaultWebProxy = new WebProxy(server != null ? server.Urls.First() : ClosedPort());
+        }
+
+        private static WebApplication StartNotXml()
+        {
+            var builder = WebApplication.CreateSlimBuilder();
+            builder.WebHost.UseUrls("http://127.0.0.1:0");
+            var server = builder.Build();
+            server.Run(context => context.Response.WriteAsync("not xml"));
+            server.Start();
+            return server;
         }
 
         private static string ClosedPort()
@@ -74,6 +104,30 @@ namespace Police_Scanner_7.Tests
         protected void UntilLoaded(string feedId)
         {
             Until(() => Text("feedidtxt") == feedId);
+        }
+
+        // Once the API answers, a feed picked from the stations loads under its own id
+        protected void PickedFeedLoadsOnceTheApiAnswers()
+        {
+            Reach(Api);
+            Pick("Australia", "New South Wales", "Sydney Police");
+            UntilLoaded("3001");
+            Assert.Equal("Sydney Police", Text("descrtxt"));
+        }
+
+        // Runs the steps with the phone set to a region whose decimal separator is a comma
+        protected static void InCommaRegion(Action steps)
+        {
+            var region = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = region;
+            }
         }
 
         // Opens a state's feeds through the stations lists: country, then state

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
@@ -42,7 +43,7 @@ namespace Police_Scanner_7
             {
                 // centre the map on the county with the siren pin
                 map1.ZoomLevel = 2;
-                map1.Center = new System.Device.Location.GeoCoordinate(Convert.ToDouble(Lat), Convert.ToDouble(Lon));
+                map1.Center = new System.Device.Location.GeoCoordinate(Convert.ToDouble(Lat, CultureInfo.InvariantCulture), Convert.ToDouble(Lon, CultureInfo.InvariantCulture));
                 MapLayer layer = new MapLayer();
                 Image image = new Image();
                 image.Source = new BitmapImage(new Uri("siren.png", UriKind.Relative));
@@ -50,8 +51,8 @@ namespace Police_Scanner_7
                 image.Stretch = System.Windows.Media.Stretch.None;
                 Microsoft.Phone.Controls.Maps.Platform.Location loca = new Microsoft.Phone.Controls.Maps.Platform.Location
                 {
-                    Latitude = Convert.ToDouble(Lat),
-                    Longitude = Convert.ToDouble(Lon)
+                    Latitude = Convert.ToDouble(Lat, CultureInfo.InvariantCulture),
+                    Longitude = Convert.ToDouble(Lon, CultureInfo.InvariantCulture)
                 };
 
                 layer.AddChild(image, loca, PositionOrigin.Center);

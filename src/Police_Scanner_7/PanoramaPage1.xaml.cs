@@ -6,6 +6,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.IsolatedStorage;
 using System.Threading;
 using System.Windows;
@@ -37,6 +38,7 @@ namespace Police_Scanner_7
         private Dictionary<string, FeedItem> FeedNameToId1;
         private Dictionary<string, FeedItem> FeedNameToId2;
         private AutoResetEvent fileDownloaded = new AutoResetEvent(false);
+        private bool downloadFailed = false;
         private IsolatedStorageFile store;
 
         // Constructor
@@ -157,6 +159,10 @@ namespace Police_Scanner_7
             System.Threading.ThreadPool.QueueUserWorkItem((unusedState) =>
             {
                 fileDownloaded.WaitOne();
+                if (downloadFailed)
+                {
+                    return;
+                }
                 try
                 {
                     XElement root;
@@ -272,11 +278,14 @@ namespace Police_Scanner_7
                                 doc.Save(isoStream);
                             }
 
+                            downloadFailed = false;
                             fileDownloaded.Set();  // signal that the file is done
                         }
                     }
                     catch (XmlException ex)
                     {
+                        downloadFailed = true;
+                        fileDownloaded.Set();  // signal that no file came, so the waiting load ends
                         base.Dispatcher.BeginInvoke(() =>
                         {
                             MessageBox.Show("Occurrred" + ex.ToString());
@@ -286,6 +295,8 @@ namespace Police_Scanner_7
             }
             catch (WebException)
             {
+                downloadFailed = true;
+                fileDownloaded.Set();  // signal that no file came, so the waiting load ends
 
                 base.Dispatcher.BeginInvoke(() =>
                 {
@@ -320,12 +331,18 @@ namespace Police_Scanner_7
                             }
 
 
+                            downloadFailed = false;
                             fileDownloaded.Set();  // signal that the file is done
                         }
                     }
                     catch (XmlException ex)
                     {
-                        MessageBox.Show("Occurrred" + ex.ToString());
+                        downloadFailed = true;
+                        fileDownloaded.Set();  // signal that no file came, so the waiting load ends
+                        base.Dispatcher.BeginInvoke(() =>
+                        {
+                            MessageBox.Show("Occurrred" + ex.ToString());
+                        });
                     }
                 }
 
@@ -336,6 +353,8 @@ namespace Police_Scanner_7
             }
             catch (WebException)
             {
+                downloadFailed = true;
+                fileDownloaded.Set();  // signal that no file came, so the waiting load ends
 
                 base.Dispatcher.BeginInvoke(() =>
                 {
@@ -472,6 +491,10 @@ namespace Police_Scanner_7
             System.Threading.ThreadPool.QueueUserWorkItem((unusedState) =>
             {
                 fileDownloaded.WaitOne();
+                if (downloadFailed)
+                {
+                    return;
+                }
 
                 XElement eee;
                 lock (store)
@@ -590,7 +613,7 @@ namespace Police_Scanner_7
                         //set device map to act preety
                         map1.ZoomLevel = 2;
                         map1.Children.Clear();
-                        map1.Center = new System.Device.Location.GeoCoordinate(Convert.ToDouble(Lat), Convert.ToDouble(Lon));
+                        map1.Center = new System.Device.Location.GeoCoordinate(Convert.ToDouble(Lat, CultureInfo.InvariantCulture), Convert.ToDouble(Lon, CultureInfo.InvariantCulture));
                         MapLayer layer = new MapLayer();
                         Image image = new Image();
                         image.Source = new BitmapImage(new Uri("siren.png", UriKind.Relative));
@@ -599,8 +622,8 @@ namespace Police_Scanner_7
                         image.Stretch = System.Windows.Media.Stretch.None;
                         Microsoft.Phone.Controls.Maps.Platform.Location loca = new Microsoft.Phone.Controls.Maps.Platform.Location
                         {
-                            Latitude = Convert.ToDouble(Lat),
-                            Longitude = Convert.ToDouble(Lon)
+                            Latitude = Convert.ToDouble(Lat, CultureInfo.InvariantCulture),
+                            Longitude = Convert.ToDouble(Lon, CultureInfo.InvariantCulture)
                         };
 
                         Microsoft.Phone.Controls.Maps.PositionOrigin orij = Microsoft.Phone.Controls.Maps.PositionOrigin.Center;
