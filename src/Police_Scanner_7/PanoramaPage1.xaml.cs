@@ -35,8 +35,8 @@ namespace Police_Scanner_7
         private string currentfeed = "";
         private string useloc = "yes";
         private Dictionary<string, FeedItem> FeedNameToId;
-        private Dictionary<string, FeedItem> FeedNameToId1;
-        private Dictionary<string, FeedItem> FeedNameToId2;
+        private Dictionary<string, FeedItem> TopTenNameToId;
+        private Dictionary<string, FeedItem> FavoriteNameToId;
         private AutoResetEvent fileDownloaded = new AutoResetEvent(false);
         private bool downloadFailed = false;
         private IsolatedStorageFile store;
@@ -177,10 +177,10 @@ namespace Police_Scanner_7
                         .Select(e => new FeedItem { Name = e.descr, FeedId = (string)e.elem.Attribute("id") })
                         .ToDictionary(item => item.Name);
 
-                        FeedNameToId1 = feeds;
+                        TopTenNameToId = feeds;
                         base.Dispatcher.BeginInvoke(() =>
                         {
-                            this.listBoxTopTen.ItemsSource = FeedNameToId1.Keys;
+                            this.listBoxTopTen.ItemsSource = TopTenNameToId.Keys;
                         });
                     } // end lock
                 } // end try
@@ -213,7 +213,7 @@ namespace Police_Scanner_7
                         };
                 }
 
-                FeedNameToId2 = Favs.DescendantsAndSelf()
+                FavoriteNameToId = Favs.DescendantsAndSelf()
                         .Where(elem => elem.Name == "feed" && (string)elem.Attribute("status") == "1")
                         .Select(elem => new { elem, descr = (string)elem.Attribute("descr") })
                         .OrderBy(e => e.descr)
@@ -222,7 +222,7 @@ namespace Police_Scanner_7
 
                 base.Dispatcher.BeginInvoke(() =>
                 {
-                    this.listBoxF.ItemsSource = FeedNameToId2.Keys;
+                    this.listBoxF.ItemsSource = FavoriteNameToId.Keys;
                 });
             });
         }
@@ -697,7 +697,7 @@ namespace Police_Scanner_7
             listBoxF.SelectedItem = null;
             listBox4.SelectedItem = null;
 
-            feedId = FeedNameToId1[(string)listBoxTopTen.SelectedItem].FeedId;
+            feedId = TopTenNameToId[(string)listBoxTopTen.SelectedItem].FeedId;
 
             LoadFeed(feedId);
 
@@ -2183,7 +2183,7 @@ namespace Police_Scanner_7
                                     };
                             }
 
-                            FeedNameToId2 = root.DescendantsAndSelf()
+                            FavoriteNameToId = root.DescendantsAndSelf()
                                 .Where(elem => elem.Name == "feed" && (string)elem.Attribute("status") == "1")
                                 .Select(elem => new { elem, descr = (string)elem.Attribute("descr") })
                                 .OrderBy(x => x.descr)
@@ -2192,7 +2192,7 @@ namespace Police_Scanner_7
 
                             base.Dispatcher.BeginInvoke(() =>
                             {
-                                this.listBoxF.ItemsSource = FeedNameToId2.Keys;
+                                this.listBoxF.ItemsSource = FavoriteNameToId.Keys;
                             });
                             button3.Opacity = .30;
                             break;
@@ -2231,7 +2231,7 @@ namespace Police_Scanner_7
                             };
                     }
 
-                    FeedNameToId2 = root.DescendantsAndSelf()
+                    FavoriteNameToId = root.DescendantsAndSelf()
                         .Where(elem => elem.Name == "feed" && (string)elem.Attribute("status") == "1")
                         .Select(elem => new { elem, descr = (string)elem.Attribute("descr") })
                         .OrderBy(x => x.descr)
@@ -2240,7 +2240,7 @@ namespace Police_Scanner_7
 
                     base.Dispatcher.BeginInvoke(() =>
                     {
-                        this.listBoxF.ItemsSource = FeedNameToId2.Keys;
+                        this.listBoxF.ItemsSource = FavoriteNameToId.Keys;
                     });
                     button3.Opacity = 1;
                 }
@@ -2255,7 +2255,7 @@ namespace Police_Scanner_7
             listBoxTopTen.SelectedItem = null;
             listBox4.SelectedItem = null;
 
-            feedId = FeedNameToId2[(string)listBoxF.SelectedItem].FeedId;
+            feedId = FavoriteNameToId[(string)listBoxF.SelectedItem].FeedId;
 
             LoadFeed(feedId);
         }
@@ -2412,7 +2412,7 @@ namespace Police_Scanner_7
                                     };
                             }
 
-                            FeedNameToId2 = root.DescendantsAndSelf()
+                            FavoriteNameToId = root.DescendantsAndSelf()
                                 .Where(elem => elem.Name == "feed" && (string)elem.Attribute("status") == "1")
                                 .Select(elem => new { elem, descr = (string)elem.Attribute("descr") })
                                 .OrderBy(x => x.descr)
@@ -2421,7 +2421,7 @@ namespace Police_Scanner_7
 
                             base.Dispatcher.BeginInvoke(() =>
                             {
-                                this.listBoxF.ItemsSource = FeedNameToId2.Keys;
+                                this.listBoxF.ItemsSource = FavoriteNameToId.Keys;
                             });
                             button3.Opacity = .30;
                             break;
@@ -2460,7 +2460,7 @@ namespace Police_Scanner_7
                             };
                     }
 
-                    FeedNameToId2 = root.DescendantsAndSelf()
+                    FavoriteNameToId = root.DescendantsAndSelf()
                         .Where(elem => elem.Name == "feed" && (string)elem.Attribute("status") == "1")
                         .Select(elem => new { elem, descr = (string)elem.Attribute("descr") })
                         .OrderBy(x => x.descr)
@@ -2469,7 +2469,7 @@ namespace Police_Scanner_7
 
                     base.Dispatcher.BeginInvoke(() =>
                     {
-                        this.listBoxF.ItemsSource = FeedNameToId2.Keys;
+                        this.listBoxF.ItemsSource = FavoriteNameToId.Keys;
                     });
                     button3.Opacity = 1;
                 }
