@@ -27,15 +27,15 @@ namespace Police_Scanner_7
             using (var isoStream = store.OpenFile("feed.xml", FileMode.Open, System.IO.FileAccess.Read))
             {
                 XElement root = System.Xml.Linq.XElement.Load(isoStream);
-                var county = from elem in root.DescendantsAndSelf()
-                             where elem.Name == "county"
-                                   && (string)elem.Attribute("type") == "County"
-                             select elem;
+                var counties = from elem in root.DescendantsAndSelf()
+                               where elem.Name == "county"
+                                     && (string)elem.Attribute("type") == "County"
+                               select elem;
 
-                foreach (var gg in county)
+                foreach (var county in counties)
                 {
-                    Lat = (string)gg.Attribute("lat");
-                    Lon = (string)gg.Attribute("lon");
+                    Lat = (string)county.Attribute("lat");
+                    Lon = (string)county.Attribute("lon");
                 }
             }
 
@@ -49,13 +49,13 @@ namespace Police_Scanner_7
                 image.Source = new BitmapImage(new Uri("siren.png", UriKind.Relative));
                 image.Opacity = .80;
                 image.Stretch = System.Windows.Media.Stretch.None;
-                Microsoft.Phone.Controls.Maps.Platform.Location loca = new Microsoft.Phone.Controls.Maps.Platform.Location
+                Microsoft.Phone.Controls.Maps.Platform.Location location = new Microsoft.Phone.Controls.Maps.Platform.Location
                 {
                     Latitude = Convert.ToDouble(Lat, CultureInfo.InvariantCulture),
                     Longitude = Convert.ToDouble(Lon, CultureInfo.InvariantCulture)
                 };
 
-                layer.AddChild(image, loca, PositionOrigin.Center);
+                layer.AddChild(image, location, PositionOrigin.Center);
                 map1.Children.Add(layer);
             }
         }

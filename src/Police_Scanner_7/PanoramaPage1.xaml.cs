@@ -48,15 +48,15 @@ namespace Police_Scanner_7
             store = IsolatedStorageFile.GetUserStoreForApplication();
 
             XElement root = XElement.Load("AllFeeds.xml");
-            var Citys = from elem in root.DescendantsAndSelf()
-                        where elem.Name == "county"
-                        select (string)elem.Attribute("countryName");
+            var countries = from elem in root.DescendantsAndSelf()
+                            where elem.Name == "county"
+                            select (string)elem.Attribute("countryName");
 
-            foreach (var category in Citys)
+            foreach (var country in countries)
             {
-                if (!this.listBox1.Items.Contains(category))
+                if (!this.listBox1.Items.Contains(country))
                 {
-                    this.listBox1.Items.Add(category);
+                    this.listBox1.Items.Add(country);
                 }
             }
 
@@ -85,9 +85,9 @@ namespace Police_Scanner_7
                                     && (string)elem.Attribute("status") == "1"
                             select (string)elem.Attribute("locat");
 
-                foreach (var gg in locat)
+                foreach (var value in locat)
                 {
-                    useloc = gg;
+                    useloc = value;
                 }
             }
 
@@ -116,9 +116,9 @@ namespace Police_Scanner_7
                              && (string)elem.Attribute("status") == "1"
                              select (string)elem.Attribute("id");
 
-                foreach (var gg in idFeed)
+                foreach (var value in idFeed)
                 {
-                    feedId = gg;
+                    feedId = value;
                 }
 
                 try
@@ -441,10 +441,10 @@ namespace Police_Scanner_7
             {
                 XElement root = System.Xml.Linq.XElement.Load("AllFeeds.xml");
 
-                string[] catEnum = root.DescendantsAndSelf()
+                string[] stateNames = root.DescendantsAndSelf()
                 .Where(elem => elem.Name == "county" && (string)elem.Attribute("countryName") == countryName)
                                 .Select(elem => new { elem, stateName = (string)elem.Attribute("stateName") })
-                                .Select(md => md.stateName)
+                                .Select(x => x.stateName)
                                 .OrderBy(stateName => stateName)
                                 .Distinct()
                                 .ToArray();
@@ -452,7 +452,7 @@ namespace Police_Scanner_7
                 base.Dispatcher.BeginInvoke(() =>
                 {
                     this.listBox2.Visibility = this.Visibility;
-                    this.listBox2.ItemsSource = catEnum;
+                    this.listBox2.ItemsSource = stateNames;
                     this.listBox1.Visibility = System.Windows.Visibility.Collapsed;
                     button4.Visibility = System.Windows.Visibility.Visible;
 
@@ -496,96 +496,96 @@ namespace Police_Scanner_7
                     return;
                 }
 
-                XElement eee;
+                XElement root;
                 lock (store)
                 using (var isoStream = store.OpenFile("feed.xml", FileMode.Open, System.IO.FileAccess.Read))
                 {
-                    eee = System.Xml.Linq.XElement.Load(isoStream);
+                    root = System.Xml.Linq.XElement.Load(isoStream);
                 }
 
-                var mount = from elem in eee.DescendantsAndSelf()
+                var mount = from elem in root.DescendantsAndSelf()
                             where elem.Name == "feed"
                                  && (string)elem.Attribute("status") == "1"
                             select (string)elem.Attribute("mount");
 
-                foreach (var gg in mount)
+                foreach (var value in mount)
                 {
-                    Mount = gg;
+                    Mount = value;
                 }
 
 
-                var listeners = from elem in eee.DescendantsAndSelf()
+                var listeners = from elem in root.DescendantsAndSelf()
                                 where elem.Name == "feed"
                                      && (string)elem.Attribute("status") == "1"
                                 select (string)elem.Attribute("listeners");
 
-                foreach (var gg in listeners)
+                foreach (var value in listeners)
                 {
-                    Listeners = gg;
+                    Listeners = value;
                 }
 
-                var desc = from elem in eee.DescendantsAndSelf()
+                var desc = from elem in root.DescendantsAndSelf()
                            where elem.Name == "feed"
                                  && (string)elem.Attribute("status") == "1"
                            select (string)elem.Attribute("descr");
 
-                foreach (var gg in desc)
+                foreach (var value in desc)
                 {
-                    Descr = gg;
+                    Descr = value;
                 }
 
 
-                var genre = from elem in eee.DescendantsAndSelf()
+                var genre = from elem in root.DescendantsAndSelf()
                             where elem.Name == "feed"
                                  && (string)elem.Attribute("status") == "1"
                             select (string)elem.Attribute("genre");
 
-                foreach (var gg in genre)
+                foreach (var value in genre)
                 {
-                    Genre = gg;
+                    Genre = value;
                 }
 
 
-                var lat = from elem in eee.DescendantsAndSelf()
+                var lat = from elem in root.DescendantsAndSelf()
                           where elem.Name == "county"
                                 && (string)elem.Attribute("type") == "County"
                           select (string)elem.Attribute("lat");
 
-                foreach (var gg in lat)
+                foreach (var value in lat)
                 {
-                    Lat = gg;
+                    Lat = value;
                 }
 
-                var lon = from elem in eee.DescendantsAndSelf()
+                var lon = from elem in root.DescendantsAndSelf()
                           where elem.Name == "county"
                                 && (string)elem.Attribute("type") == "County"
                           select (string)elem.Attribute("lon");
 
-                foreach (var gg in lon)
+                foreach (var value in lon)
                 {
-                    Lon = gg;
+                    Lon = value;
                 }
 
 
-                var bitrate = from elem in eee.DescendantsAndSelf()
+                var bitrate = from elem in root.DescendantsAndSelf()
                               where elem.Name == "feed"
                                  && (string)elem.Attribute("status") == "1"
                               select (string)elem.Attribute("bitrate");
 
-                foreach (var gg in bitrate)
+                foreach (var value in bitrate)
                 {
-                    Bitrate = gg;
+                    Bitrate = value;
                 }
 
 
-                var mmm = from elem in eee.DescendantsAndSelf()
-                          where elem.Name == "feed"
-                          && (string)elem.Attribute("status") == "1"
-                          select (string)elem.Attribute("mount");
+                var streamMount = from elem in root.DescendantsAndSelf()
+                                  where elem.Name == "feed"
+                                  && (string)elem.Attribute("status") == "1"
+                                  select (string)elem.Attribute("mount");
 
-                foreach (var gg in mmm)
+                foreach (var value in streamMount)
                 {
-                    Mount = gg;
+                    Mount = value;
                 }
 
                 base.Dispatcher.BeginInvoke(() =>
@@ -620,7 +620,7 @@ namespace Police_Scanner_7
 
                         image.Opacity = .80;
                         image.Stretch = System.Windows.Media.Stretch.None;
-                        Microsoft.Phone.Controls.Maps.Platform.Location loca = new Microsoft.Phone.Controls.Maps.Platform.Location
+                        Microsoft.Phone.Controls.Maps.Platform.Location location = new Microsoft.Phone.Controls.Maps.Platform.Location
                         {
                             Latitude = Convert.ToDouble(Lat, CultureInfo.InvariantCulture),
                             Longitude = Convert.ToDouble(Lon, CultureInfo.InvariantCulture)
@@ -628,7 +628,7 @@ namespace Police_Scanner_7
 
                         Microsoft.Phone.Controls.Maps.PositionOrigin orij = Microsoft.Phone.Controls.Maps.PositionOrigin.Center;
 
-                        layer.AddChild(image, loca, orij);
+                        layer.AddChild(image, location, orij);
                         map1.Children.Add(layer);
                     }
 
@@ -2149,22 +2149,22 @@ namespace Police_Scanner_7
                           .Where(elem => elem.Name == "feed")
                           .Select(elem => elem.Attribute("descr").Value);
 
-                foreach (var ii in feed)
+                foreach (var favoriteDescr in feed)
                 {
                     if (listBoxF.Items.Contains(this.Descr))
                     {
                         n = 2;
-                        string thefeedid = Descr;
+                        string feedDescr = Descr;
 
-                        var feedToRemove = root.DescendantsAndSelf("feed").Where(item => item.Attribute("descr").Value == thefeedid);
+                        var feedToRemove = root.DescendantsAndSelf("feed").Where(item => item.Attribute("descr").Value == feedDescr);
 
                         foreach (XElement node in feedToRemove)
                         {
                             node.Remove();
 
-                            using (var appDataRight = store.OpenFile("Favorites.xml", FileMode.Create))
+                            using (var file = store.OpenFile("Favorites.xml", FileMode.Create))
                             {
-                                root.Save(appDataRight);
+                                root.Save(file);
                             }
 
                             lock (store)
@@ -2210,9 +2210,9 @@ namespace Police_Scanner_7
                                     new XAttribute("status", "1"),
                                         new XAttribute("descr", Descr)));
 
-                    using (var appDataRight = store.OpenFile("Favorites.xml", FileMode.Create))
+                    using (var file = store.OpenFile("Favorites.xml", FileMode.Create))
                     {
-                        root.Save(appDataRight);
+                        root.Save(file);
                     }
 
                     lock (store)
@@ -2378,22 +2378,22 @@ namespace Police_Scanner_7
                           .Where(elem => elem.Name == "feed")
                           .Select(elem => elem.Attribute("descr").Value);
 
-                foreach (var ii in feed)
+                foreach (var favoriteDescr in feed)
                 {
                     if (listBoxF.Items.Contains(this.Descr))
                     {
                         n = 2;
-                        string thefeedid = Descr;
+                        string feedDescr = Descr;
 
-                        var feedToRemove = root.DescendantsAndSelf("feed").Where(item => item.Attribute("descr").Value == thefeedid);
+                        var feedToRemove = root.DescendantsAndSelf("feed").Where(item => item.Attribute("descr").Value == feedDescr);
 
                         foreach (XElement node in feedToRemove)
                         {
                             node.Remove();
 
-                            using (var appDataRight = store.OpenFile("Favorites.xml", FileMode.Create))
+                            using (var file = store.OpenFile("Favorites.xml", FileMode.Create))
                             {
-                                root.Save(appDataRight);
+                                root.Save(file);
                             }
 
                             lock (store)
@@ -2439,9 +2439,9 @@ namespace Police_Scanner_7
                                     new XAttribute("status", "1"),
                                         new XAttribute("descr", Descr)));
 
-                    using (var appDataRight = store.OpenFile("Favorites.xml", FileMode.Create))
+                    using (var file = store.OpenFile("Favorites.xml", FileMode.Create))
                     {
-                        root.Save(appDataRight);
+                        root.Save(file);
                     }
 
                     lock (store)
