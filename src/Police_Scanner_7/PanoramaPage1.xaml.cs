@@ -382,7 +382,7 @@ namespace Police_Scanner_7
 
             if ((string)listBox2.SelectedItem == "Connecticutt")
             {
-                root = System.Xml.Linq.XElement.Load(string.Format("{0}.xml", (string)listBox2.SelectedItem));
+                root = System.Xml.Linq.XElement.Load(string.Format("{0}.xml", listBox2.SelectedItem));
                 FeedNameToId = root.DescendantsAndSelf()
                       .Where(elem => elem.Name == "feed"
                           && (string)elem.Attribute("status") == "1")
@@ -626,9 +626,7 @@ namespace Police_Scanner_7
                             Longitude = Convert.ToDouble(Lon, CultureInfo.InvariantCulture)
                         };
 
-                        Microsoft.Phone.Controls.Maps.PositionOrigin orij = Microsoft.Phone.Controls.Maps.PositionOrigin.Center;
-
-                        layer.AddChild(image, location, orij);
+                        layer.AddChild(image, location, PositionOrigin.Center);
                         map1.Children.Add(layer);
                     }
 
@@ -913,8 +911,7 @@ namespace Police_Scanner_7
 
         private void button2_Click_1(object sender, RoutedEventArgs e)
         {
-            string testString = textBox1.Text;
-            switch (testString)
+            switch (textBox1.Text)
             {
                 case "10-0":
                     textBlock1.Text = textBox1.Text + "\nCaution\n" + textBlock1.Text;
